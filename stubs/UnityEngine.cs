@@ -126,7 +126,7 @@ namespace UnityEngine {
 
 		/// <summary>Clicks the visible button of that name; false when there is none.</summary>
 		public static bool Click (string name) {
-			var button = objects.Find (o => o.name == name && o.activeInHierarchy)?.GetComponent<UI.Button> ();
+			var button = GameObject.Find (name)?.GetComponent<UI.Button> ();
 			button?.onClick?.Invoke ();
 			return button != null;
 		}
