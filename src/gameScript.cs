@@ -138,7 +138,7 @@ public class gameScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Timed tutorial, about 16.7 s in total, with answers blocked the whole time; each step
+	/// Timed tutorial, about 15.3 s in total, with answers blocked the whole time; each step
 	/// reveals or hides one element in sequence.
 	/// </summary>
 	IEnumerator tutoriel () {
